@@ -412,6 +412,7 @@ public class HandlingUINavigation : MonoBehaviour {
 						RectTransform tempDescriptionRectTransform = tempDescriptionGameObj.GetComponent<RectTransform> ();
 						tempDescriptionRectTransform.localPosition = new Vector3 (0, -289, 0);
 						tempDescriptionRectTransform.sizeDelta = new Vector2 (2048, 300);
+						tempDescriptionGameObj.GetComponent<Text> ().text = hotspotDataDictionary [contentId].pDescription;
 				}
 				DisableHotspotObject (tempObj, new string[]{ "Image", "AudioControl"});
 				break;
