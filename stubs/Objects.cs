@@ -51,7 +51,7 @@ namespace UnityEngine {
 	public class GameObject : Object {
 		internal static List<GameObject> scene = new List<GameObject>();
 		static int count;
-		public int id;
+		internal int id;
 		public string tag = "Untagged";
 		internal List<Component> components = new List<Component>();
 		internal string[] prefab;

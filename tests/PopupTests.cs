@@ -41,7 +41,8 @@ public class PopupTests {
 		HandlingUINavigation navigation = Scene.Open("photo.json");
 		Transform panel = Scene.Popup(2);
 		Assert.Equal((Vector3.zero, new Vector2(1024, 512)), (Rect(panel, "Image").localPosition, Rect(panel, "Image").sizeDelta));
-		Assert.Equal("32x16", $"{panel.Find("Image").GetComponent<Image>().sprite.rect.width}x{panel.Find("Image").GetComponent<Image>().sprite.rect.height}");
+		Rect picture = panel.Find("Image").GetComponent<Image>().sprite.rect;
+		Assert.Equal((32f, 16f), (picture.width, picture.height));
 		AssertHidden(panel, "AudioControl", "VideoControl");
 		panel = Scene.Popup(1);
 		Assert.Equal(new Vector3(0, 111, 0), Rect(panel, "Image").localPosition);
