@@ -31,12 +31,11 @@ namespace UnityEngine {
 		}
 
 		public static Vector3 zero => new Vector3(0, 0, 0);
-		public Vector3 normalized => this * (1 / (float)Math.Sqrt(x * x + y * y + z * z));
+		public Vector3 normalized => 1 / (float)Math.Sqrt(x * x + y * y + z * z) * this;
 
 		public static Vector3 operator +(Vector3 a, Vector3 b) => new Vector3(a.x + b.x, a.y + b.y, a.z + b.z);
 		public static Vector3 operator -(Vector3 a, Vector3 b) => a + -1 * b;
 		public static Vector3 operator *(float f, Vector3 v) => new Vector3(f * v.x, f * v.y, f * v.z);
-		public static Vector3 operator *(Vector3 v, float f) => f * v;
 
 		public override string ToString() => $"({x:0.##}, {y:0.##}, {z:0.##})";
 	}
