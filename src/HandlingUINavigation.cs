@@ -120,7 +120,8 @@ public class HandlingUINavigation : MonoBehaviour {
         if (SlideHotspotSettings.loopbgaudio == true) {
             audioSourceForVideo.loop = true;
         }
-        StartCoroutine (LoadExternalAudioFileForVideo (audioSourceForVideo, SetSDCardPath(SlideHotspotSettings.audio)));
+        if (SlideHotspotSettings.audio != null)
+            StartCoroutine (LoadExternalAudioFileForVideo (audioSourceForVideo, SetSDCardPath(SlideHotspotSettings.audio)));
         // Hotspots are added only after the image has loaded.
         AddButton ();
 	}
@@ -158,7 +159,7 @@ public class HandlingUINavigation : MonoBehaviour {
 		if (SlideHotspotSettings.audio != null) 
 			{
 			mediaPlayerObj.m_Muted = true;
-				audioClipForVideo = GetComponent<AudioClip> ();
+				audioClipForVideo = audioSourceForVideo.clip;
 
 				if (SlideHotspotSettings.loopbgaudio == true) {
 					audioSourceForVideo.loop = true;
@@ -508,7 +509,7 @@ public class HandlingUINavigation : MonoBehaviour {
 		}
         print("-------------- CLOSE HOT SPOT ----------------");
         print("-------------- CLOSE HOT SPOT ----------------" + audioSourceForVideo);
-        print("-------------- CLOSE HOT SPOT ---------------- hotspot-------------" + audioSourceForVideo.isPlaying);
+        print("-------------- CLOSE HOT SPOT ---------------- hotspot-------------" + (audioSourceForVideo != null && audioSourceForVideo.isPlaying));
         if (audioSourceForVideo != null )
         {
             audioSourceForVideo.Play();

@@ -50,10 +50,11 @@ public class HotspotPopupInteraction : MonoBehaviour
             if(PlayerPrefs.GetString("PREFS_VRMODEENABLED").Equals("False"))
             {
                 fillAmount = 0.99f;
+                shouldAnimate = false;
             }
 		}
 
-		// Reset before the action runs; staying on the button fills it again and fires again.
+		// Reset before the action runs; in VR mode staying on the button fills it again and fires again.
 		if(fillAmount >= 0.99f)
 		{
             fillAmount = 0f;
@@ -152,6 +153,7 @@ public class HotspotPopupInteraction : MonoBehaviour
     void PointerExit()
     {
         shouldAnimate = false;
+		fillAmount = 0f;
 		if (transform.Find ("FillImage") != null) {
 			fillImageObj.GetComponent<Image> ().fillAmount = 0f;
 		}

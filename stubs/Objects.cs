@@ -77,7 +77,7 @@ namespace UnityEngine {
 		public bool activeInHierarchy => activeSelf && (transform.parent == null || transform.parent.gameObject.activeInHierarchy);
 
 		public void SetActive(bool value) => activeSelf = value;
-		public T GetComponent<T>() => components.OfType<T>().FirstOrDefault();
+		public T GetComponent<T>() => typeof(Component).IsAssignableFrom(typeof(T)) || typeof(T).IsInterface ? components.OfType<T>().FirstOrDefault() : throw new ArgumentException(typeof(T).Name + " is not a Component");
 		public T AddComponent<T>() where T : Component => (T)AddComponent(typeof(T));
 
 		internal Component AddComponent(Type type)

@@ -21,6 +21,9 @@ public class ControlTests {
 		Scene.Press(button);
 		Assert.False(control.GetComponent<AudioSource>().isPlaying);
 		Assert.Equal("Icon/Black/VideoPlay", Sprite(button));
+		button.GetComponent<EventTrigger>().OnPointerEnter(null);
+		Engine.Run(0.2f);
+		Assert.True(control.GetComponent<AudioSource>().isPlaying);
 	}
 
 	[Fact]

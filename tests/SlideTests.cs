@@ -18,6 +18,9 @@ public class SlideTests {
 		AudioSource background = navigation.GetComponent<AudioSource>();
 		Assert.Equal("bg.wav", background.clip.name);
 		Assert.True(background.isPlaying && background.loop);
+		navigation = Scene.Open("photo.json", () => SlideHotspotSettings.audio = null);
+		Assert.False(navigation.GetComponent<AudioSource>().isPlaying);
+		Assert.Equal(GameManager.slideHotspotDictionary.Count, GameObject.FindGameObjectsWithTag("Hotspot").Length);
 	}
 
 	[Fact]
