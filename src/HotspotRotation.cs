@@ -5,10 +5,6 @@ public class HotspotRotation : MonoBehaviour {
     // Use this for initialization
     void Start () {
         RectTransform rt = GetComponent<RectTransform>();
-        float t = rt.offsetMin.x;
-        float r = -rt.offsetMax.x;
-        float b = -rt.offsetMax.y;
-        float l = rt.offsetMin.y;
         // Sets the lower-left offset: left edge at 0, bottom edge raised 512 units.
         rt.offsetMin = new Vector2(0,512);
 	}

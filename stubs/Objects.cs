@@ -176,7 +176,6 @@ namespace UnityEngine {
 	public class RectTransform : Transform {
 		public Vector2 sizeDelta;
 		public Vector2 offsetMin;
-		public Vector2 offsetMax;
 
 		internal override string Describe() => $"RectTransform local={localPosition} size={sizeDelta} offsetMin={offsetMin}";
 	}
