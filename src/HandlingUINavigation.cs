@@ -504,7 +504,7 @@ public class HandlingUINavigation : MonoBehaviour {
 		}
 
 		if (mediaPlayerObj != null && mediaPlayerObj.m_Control.IsPlaying()) {
-			mediaPlayerObj.GetComponent<RenderHeads.Media.AVProVideo.MediaPlayer> ().m_Volume = 1f;
+			mediaPlayerObj.m_Volume = 1f;
 
 		}
         print("-------------- CLOSE HOT SPOT ----------------");
@@ -523,12 +523,12 @@ public class HandlingUINavigation : MonoBehaviour {
 	public IEnumerator PlayVideoInPopup(MediaPlayer popUpmediaPlayerObj, string videoPath)
 	{
         // The sphere video is silenced before the popup video opens.
-        mediaPlayerObj.GetComponent<RenderHeads.Media.AVProVideo.MediaPlayer> ().m_Volume = 0f;
+        mediaPlayerObj.m_Volume = 0f;
 		popUpmediaPlayerObj.Initialise();
 
 		yield return new WaitForSeconds (0.1f);
 		// Opened without autoplay and then paused, so the popup video waits for its play button.
-		popUpmediaPlayerObj.GetComponent<RenderHeads.Media.AVProVideo.MediaPlayer> ().OpenVideoFromFile (MediaPlayer.FileLocation.AbsolutePathOrURL, videoPath, false);
+		popUpmediaPlayerObj.OpenVideoFromFile (MediaPlayer.FileLocation.AbsolutePathOrURL, videoPath, false);
 
 		popUpmediaPlayerObj.Pause ();
 	}
@@ -545,11 +545,11 @@ public class HandlingUINavigation : MonoBehaviour {
 		{
 			if (!audioClipObj.GetComponent<AudioSource> ().isPlaying) 
 			{
-					mediaPlayerObj.GetComponent<RenderHeads.Media.AVProVideo.MediaPlayer> ().m_Volume = 0f;
+					mediaPlayerObj.m_Volume = 0f;
 					bgAudioObject.GetComponent<AudioSource> ().volume = 0f;
 					audioClipObj.GetComponent<AudioSource> ().Play ();
 			} else {
-					mediaPlayerObj.GetComponent<RenderHeads.Media.AVProVideo.MediaPlayer> ().m_Volume = 1f;
+					mediaPlayerObj.m_Volume = 1f;
 					bgAudioObject.GetComponent<AudioSource> ().volume = 1f;
 
 					audioClipObj.GetComponent<AudioSource> ().Stop ();
@@ -569,7 +569,7 @@ public class HandlingUINavigation : MonoBehaviour {
 		if(audioClipObj!=null){
 			audioClipObj.GetComponent<AudioSource> ().clip = w.audioClip;
 		}
-			mediaPlayerObj.GetComponent<RenderHeads.Media.AVProVideo.MediaPlayer> ().m_Volume = 0f;
+			mediaPlayerObj.m_Volume = 0f;
 
 			// With audiooverlap off, background audio is paused so only the popup clip is heard.
 			if (!SlideHotspotSettings.audiooverlap) {
@@ -590,10 +590,10 @@ public class HandlingUINavigation : MonoBehaviour {
 		yield return w;
 
 		if(audioClipObj!=null){
-			audioClipObj.GetComponent<AudioSource> ().clip = w.audioClip;
+			audioClipObj.clip = w.audioClip;
 		}
 
-		mediaPlayerObj.GetComponent<RenderHeads.Media.AVProVideo.MediaPlayer> ().m_Volume = 0f;
+		mediaPlayerObj.m_Volume = 0f;
 		audioClipObj.Play ();
 	}
 

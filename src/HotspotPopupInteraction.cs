@@ -101,7 +101,7 @@ public class HotspotPopupInteraction : MonoBehaviour
 		case "VideoPlayButton":
             
                 MediaPlayer mediaPlayerObj = this.gameObject.transform.parent.FindChild("AVPro Video MediaPlayer").GetComponent<MediaPlayer>();
-                if (mediaPlayerObj.GetComponent<RenderHeads.Media.AVProVideo.MediaPlayer>().m_Control.IsPlaying())
+                if (mediaPlayerObj.m_Control.IsPlaying())
 				{
 				
 			   transform.parent.FindChild("VideoPlayButton").GetComponent<Image>().sprite = Resources.Load<Sprite>(mediaPath + "VideoPlay");
