@@ -77,14 +77,11 @@ public class HandlingUINavigation : MonoBehaviour {
 
 	public string SetSDCardPath(string path)
 	{
-		string url  ="";
         print("------------- path ----------------1111 22" + path);
-        int length = path.LastIndexOf ("/");
-		string tempStr = string.Empty;
-		tempStr = path.Substring(length+1);
+        int slashIndex = path.LastIndexOf ("/");
+		string fileName = path.Substring(slashIndex+1);
 
-        url = "file:///sdcard/VRC/Media/" + tempStr;
-        return url;
+        return "file:///sdcard/VRC/Media/" + fileName;
 
 	}
 
@@ -346,16 +343,14 @@ public class HandlingUINavigation : MonoBehaviour {
 					tempRectTransform.sizeDelta = new Vector2 (1024, 512);
                     
 
-                    string tPath;
-                    tPath = SetSDCardPath(hotspotDataDictionary[contentId].typeValue);
+                    string tPath = SetSDCardPath(hotspotDataDictionary[contentId].typeValue);
                     StartCoroutine(loadImages(tempGameObj, tPath));
 				} else {
 					GameObject tempGameObj = tempObj.transform.FindChild ("Image").gameObject;
 					RectTransform tempRectTransform = tempGameObj.GetComponent<RectTransform> ();
 					tempRectTransform.localPosition = new Vector3 (0, 111, 0);
 
-                    string imgFileName;
-                    imgFileName = SetSDCardPath(hotspotDataDictionary[contentId].typeValue);
+                    string imgFileName = SetSDCardPath(hotspotDataDictionary[contentId].typeValue);
                     StartCoroutine(loadImages(tempGameObj, imgFileName));
 
 					GameObject tempDescriptionGameObj = tempObj.transform.FindChild ("Description").gameObject;
@@ -399,15 +394,9 @@ public class HandlingUINavigation : MonoBehaviour {
 						videoPlayObjRectTransform.sizeDelta = new Vector2 (2048, 512);
 
 
-						GameObject tempVideoGameObject = videoPlayObj.transform.FindChild ("AVPro Video").gameObject;
-						RectTransform tempVideoGameObjectRectTransform = tempVideoGameObject.GetComponent<RectTransform> ();
 						MediaPlayer mediaPlayerObj = videoPlayObj.GetComponentInChildren<MediaPlayer> ();
-						string tempVideoPath = string.Empty;
-						 tempVideoPath = SetSDCardPath(hotspotDataDictionary [contentId].typeValue);
+						string tempVideoPath = SetSDCardPath(hotspotDataDictionary [contentId].typeValue);
                         StartCoroutine(PlayVideoInPopup(mediaPlayerObj, tempVideoPath));
-
-						GameObject tempVideoPlayButtonObj = videoPlayObj.transform.Find("VideoPlayButton").gameObject;
-						RectTransform tempVideoPlayButtonObjRectTransform = videoPlayObj.GetComponent<RectTransform> ();
 
 						GameObject tempDescriptionGameObj = tempObj.transform.FindChild ("Description").gameObject;
 						RectTransform tempDescriptionRectTransform = tempDescriptionGameObj.GetComponent<RectTransform> ();
@@ -428,8 +417,7 @@ public class HandlingUINavigation : MonoBehaviour {
 					if (hotspotDataDictionary [contentId].pAudio != string.Empty) {
 						GameObject audioClipObj = tempObj.transform.FindChild ("AudioControl").gameObject;
 						tempObj.transform.FindChild ("AudioControl").gameObject.SetActive (true);
-						string tempAudioPath = string.Empty;
-					    tempAudioPath = SetSDCardPath(hotspotDataDictionary [contentId].pAudio);
+						string tempAudioPath = SetSDCardPath(hotspotDataDictionary [contentId].pAudio);
                         StartCoroutine(LoadAudioFile(audioClipObj,tempAudioPath));
 					} else {
 						tempObj.transform.FindChild ("AudioControl").gameObject.SetActive (false);
@@ -445,12 +433,12 @@ public class HandlingUINavigation : MonoBehaviour {
 						
 						GameObject tempAudioDescriptionGameObject = tempObj.transform.FindChild ("Description").gameObject;
 						RectTransform tempAudioDescriptionGameObjectRectTransform = tempAudioDescriptionGameObject.GetComponent<RectTransform> ();
-						tempAudioDescriptionGameObjectRectTransform.localPosition = new Vector3 (0, 0, 0);
+						tempAudioDescriptionGameObjectRectTransform.localPosition = Vector3.zero;
 						tempAudioDescriptionGameObjectRectTransform.sizeDelta = new Vector2 (2048, 512);
 						tempAudioDescriptionGameObject.GetComponent<Text> ().text = hotspotDataDictionary [contentId].pDescription;
 						GameObject audioClipObj = tempObj.transform.FindChild ("AudioControl").gameObject;
 						RectTransform audioClipObjRectTransform = audioClipObj.GetComponent<RectTransform> ();
-						audioClipObjRectTransform.localPosition = new Vector3 (0, 0, 0);
+						audioClipObjRectTransform.localPosition = Vector3.zero;
 
 						StartCoroutine (LoadAudioFile (audioClipObj, SetSDCardPath(hotspotDataDictionary [contentId].typeValue)));
 					
@@ -458,7 +446,7 @@ public class HandlingUINavigation : MonoBehaviour {
 					} else {
 						GameObject audioClipObj = tempObj.transform.FindChild ("AudioControl").gameObject;
 						RectTransform audioClipObjRectTransform = audioClipObj.GetComponent<RectTransform> ();
-						audioClipObjRectTransform.localPosition = new Vector3 (0, 0, 0);
+						audioClipObjRectTransform.localPosition = Vector3.zero;
 						StartCoroutine (LoadAudioFile (audioClipObj, SetSDCardPath(hotspotDataDictionary [contentId].typeValue)));
 
 					}
