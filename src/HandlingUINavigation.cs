@@ -572,31 +572,31 @@ public class HandlingUINavigation : MonoBehaviour {
 	/// Loads the background audio, mutes the sphere video and starts the clip; both photo and video
 	/// spheres use it.
 	/// </summary>
-	public IEnumerator LoadExternalAudioFileForVideo(AudioSource audioClipObj, string audioPath)
+	public IEnumerator LoadExternalAudioFileForVideo(AudioSource audioSource, string audioPath)
 	{
 		WWW w = new WWW(audioPath);
 		yield return w;
 
-		if(audioClipObj!=null){
-			audioClipObj.clip = w.audioClip;
+		if(audioSource!=null){
+			audioSource.clip = w.audioClip;
 		}
 
 		mediaPlayerObj.m_Volume = 0f;
-		audioClipObj.Play ();
+		audioSource.Play ();
 	}
 
     private IEnumerator loadImages(GameObject imageObj, string imagePath)
     {
         // The 1x1 texture is a placeholder; LoadImage resizes it to the downloaded image.
-        Texture2D texture1 = new Texture2D(1, 1);
+        Texture2D texture = new Texture2D(1, 1);
         WWW www = new WWW(imagePath);
         yield return www;
         byte[] imageByte = www.bytes;
-        texture1.LoadImage(imageByte);
-        Rect rec = new Rect(0, 0, texture1.width, texture1.height);
+        texture.LoadImage(imageByte);
+        Rect rec = new Rect(0, 0, texture.width, texture.height);
         // Pivot at the centre and 0.1 pixels per unit, so a 1024-pixel-wide image spans 10240
         // units.
-        Sprite spriteToUse = Sprite.Create(texture1, rec, new Vector2(0.5f,0.5f), 0.1f);
+        Sprite spriteToUse = Sprite.Create(texture, rec, new Vector2(0.5f,0.5f), 0.1f);
         imageObj.GetComponent<Image>().sprite = spriteToUse;
     }
 
