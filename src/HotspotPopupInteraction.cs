@@ -27,7 +27,7 @@ public class HotspotPopupInteraction : MonoBehaviour
 				fillImageObj.GetComponent<Image> ().fillAmount = fillAmount;
 			}
 		}
-		catch(Exception e)
+		catch(Exception)
 		{
 
 		}
