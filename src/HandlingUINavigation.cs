@@ -286,7 +286,7 @@ public class HandlingUINavigation : MonoBehaviour {
         // button is used.
         tempHotSpot = hotspotObj;
         // The hotspot icon is hidden while its popup is open.
-        hotspotObj.gameObject.GetComponent<Image>().color = Color.clear;
+        hotspotObj.GetComponent<Image>().color = Color.clear;
 		// Stop Audio other wise it will overlap.
 	
 		try {

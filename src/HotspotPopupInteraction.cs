@@ -165,10 +165,10 @@ public class HotspotPopupInteraction : MonoBehaviour
 	{
 		// themeTemplate is set by ButtonClicked, which runs before this.
 		if (themeTemplate.Equals("1")) {
-			hotspot.gameObject.GetComponent<Image> ().color = Color.white;
+			hotspot.GetComponent<Image> ().color = Color.white;
 
 		} else {
-			hotspot.gameObject.GetComponent<Image> ().color = Color.black;
+			hotspot.GetComponent<Image> ().color = Color.black;
 		}
 	
 		if (HandlingUINavigation.audioSourceForVideo != null) {

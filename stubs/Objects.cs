@@ -71,7 +71,6 @@ namespace UnityEngine {
 		}
 
 		public Transform transform => (Transform)components[0];
-		public GameObject gameObject => this;
 		public bool activeSelf { get; private set; } = true;
 		public bool active => activeSelf;
 		public bool activeInHierarchy => activeSelf && (transform.parent == null || transform.parent.gameObject.activeInHierarchy);
