@@ -382,10 +382,10 @@ public class HandlingUINavigation : MonoBehaviour {
                         GameObject videoPlayObj = tempObj.transform.Find("VideoControl").gameObject;	
 						RectTransform videoPlayObjRectTransform = videoPlayObj.GetComponent<RectTransform> ();
 						videoPlayObjRectTransform.sizeDelta = new Vector2 (2048, 720);
-						MediaPlayer mediaPlayerObj = videoPlayObj.GetComponentInChildren<MediaPlayer> ();
+						MediaPlayer popupMediaPlayerObj = videoPlayObj.GetComponentInChildren<MediaPlayer> ();
                     
 					    string mFilePath = SetSDCardPath(hotspotDataDictionary [contentId].typeValue);
-                        StartCoroutine(PlayVideoInPopup(mediaPlayerObj, mFilePath));
+                        StartCoroutine(PlayVideoInPopup(popupMediaPlayerObj, mFilePath));
 				} else {
 
 					GameObject videoPlayObj = tempObj.transform.Find("VideoControl").gameObject;	
@@ -394,9 +394,9 @@ public class HandlingUINavigation : MonoBehaviour {
 						videoPlayObjRectTransform.sizeDelta = new Vector2 (2048, 512);
 
 
-						MediaPlayer mediaPlayerObj = videoPlayObj.GetComponentInChildren<MediaPlayer> ();
+						MediaPlayer popupMediaPlayerObj = videoPlayObj.GetComponentInChildren<MediaPlayer> ();
 						string tempVideoPath = SetSDCardPath(hotspotDataDictionary [contentId].typeValue);
-                        StartCoroutine(PlayVideoInPopup(mediaPlayerObj, tempVideoPath));
+                        StartCoroutine(PlayVideoInPopup(popupMediaPlayerObj, tempVideoPath));
 
 						GameObject tempDescriptionGameObj = tempObj.transform.FindChild ("Description").gameObject;
 						RectTransform tempDescriptionRectTransform = tempDescriptionGameObj.GetComponent<RectTransform> ();
@@ -508,17 +508,17 @@ public class HandlingUINavigation : MonoBehaviour {
 	/// <summary>
 	/// Used to Play Video On 2D Popup Screen 
 	/// </summary>
-	public IEnumerator PlayVideoInPopup(MediaPlayer popUpmediaPlayerObj, string videoPath)
+	public IEnumerator PlayVideoInPopup(MediaPlayer popupMediaPlayerObj, string videoPath)
 	{
         // The sphere video is silenced before the popup video opens.
         mediaPlayerObj.m_Volume = 0f;
-		popUpmediaPlayerObj.Initialise();
+		popupMediaPlayerObj.Initialise();
 
 		yield return new WaitForSeconds (0.1f);
 		// Opened without autoplay and then paused, so the popup video waits for its play button.
-		popUpmediaPlayerObj.OpenVideoFromFile (MediaPlayer.FileLocation.AbsolutePathOrURL, videoPath, false);
+		popupMediaPlayerObj.OpenVideoFromFile (MediaPlayer.FileLocation.AbsolutePathOrURL, videoPath, false);
 
-		popUpmediaPlayerObj.Pause ();
+		popupMediaPlayerObj.Pause ();
 	}
 
 
